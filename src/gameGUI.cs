@@ -202,7 +202,7 @@ public class gameGUI : MonoBehaviour {
 		// over and complete block each other, so whichever of game over or level complete fires
 		// first wins.
 		if (!over) {
-			if (!levelCompleteDailog.activeSelf || !comingSoonDailog) {
+			if (!levelCompleteDailog.activeSelf && !comingSoonDailog.activeSelf) {
 				complete = true;
 
 
