@@ -142,12 +142,13 @@ public class BOX : MonoBehaviour {
                     OnIceKey = false;
                 }
 
-                // Entering an ice key puts stoneObject into the vacated cell in place of the key.
-                // OnIceKey then makes the next push restore iceKeyObj.
+                // Entering a key puts stoneObject into the vacated cell in place of the key, unless
+                // the box left a key there. OnIceKey then makes the next push restore iceKeyObj.
                 if (objatpos.tag == "iceKey")
                 {
                     OnIceKey = true;
-                    temp = stoneObject;
+                    if (temp == objatpos)
+                        temp = stoneObject;
                 }
 
                 AudioSource.PlayClipAtPoint(boxmoveSound,transform.position);
@@ -172,7 +173,8 @@ public class BOX : MonoBehaviour {
                         print("active wkey ports :" + GridCreator.NumOfWkeyPortAct);
                         print("total wkey ports :" + GridCreator.TotalNumOfWkeyPort);
 
-                        temp = stoneObject;
+                        if (temp == objatpos)
+                            temp = stoneObject;
 
 
 
@@ -223,7 +225,8 @@ public class BOX : MonoBehaviour {
                 if (objatpos.tag == "iceKey")
                 {
                     OnIceKey = true;
-                    temp = stoneObject;
+                    if (temp == objatpos)
+                        temp = stoneObject;
                 }
 
                 AudioSource.PlayClipAtPoint(boxmoveSound, transform.position);
@@ -245,7 +248,8 @@ public class BOX : MonoBehaviour {
                         print("active wkey ports :" + GridCreator.NumOfWkeyPortAct);
                         print("total wkey ports :" + GridCreator.TotalNumOfWkeyPort);
 
-                        temp = stoneObject;
+                        if (temp == objatpos)
+                            temp = stoneObject;
 
 
                         if (GridCreator.NumOfWkeyPortAct == GridCreator.TotalNumOfWkeyPort)
@@ -295,7 +299,8 @@ public class BOX : MonoBehaviour {
                 if (objatpos.tag == "iceKey")
                 {
                     OnIceKey = true;
-                    temp = stoneObject;
+                    if (temp == objatpos)
+                        temp = stoneObject;
                 }
 
                 AudioSource.PlayClipAtPoint(boxmoveSound, transform.position);
@@ -318,7 +323,7 @@ public class BOX : MonoBehaviour {
                         print("current woodkey:" + checkWoodKey);
                         temp = woodKeyObject;
                     }
-                    else
+                    else if (temp == objatpos)
                     {
                         temp = stoneObject;
                     }
@@ -371,7 +376,8 @@ public class BOX : MonoBehaviour {
                 if (objatpos.tag == "iceKey")
                 {
                     OnIceKey = true;
-                    temp = stoneObject;
+                    if (temp == objatpos)
+                        temp = stoneObject;
                 }
 
                 AudioSource.PlayClipAtPoint(boxmoveSound, transform.position);
@@ -390,7 +396,8 @@ public class BOX : MonoBehaviour {
 
                     checkWoodKey = !checkWoodKey;
 
-                        temp = stoneObject;
+                        if (temp == objatpos)
+                            temp = stoneObject;
 
 
                         if (GridCreator.NumOfWkeyPortAct == GridCreator.TotalNumOfWkeyPort)
@@ -452,8 +459,8 @@ public class BOX : MonoBehaviour {
             transform.position = new Vector3(position.x, position.y, transform.position.z);
             canmove = false;
             // Runs after every finished push on a hidden-portal level. The portal appears after
-            // 0.9 s, when the opening animation is destroyed. Otherwise it is hidden unless IceBox
-            // holds it open.
+            // 0.9 s, when the opening animation is destroyed, if every key is still covered.
+            // Otherwise it is hidden unless IceBox holds it open.
             if (GridCreator.hiddenPortalLevel)
             {
                 if (finishPortalActive)
@@ -475,6 +482,9 @@ public class BOX : MonoBehaviour {
 
     void hiddenPortalActive()
     {
+        // A key uncovered during the opening animation keeps the portal shut.
+        if (!finishPortalActive)
+            return;
         GridCreator.hiddenFinishPortal.SetActive(true);
         GridCreator.hiddenFinishGoal.SetActive(true);
     }

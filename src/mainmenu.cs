@@ -253,6 +253,7 @@ public class mainmenu : MonoBehaviour
 				AudioSource.PlayClipAtPoint (btnPressSound, transform.position);
 				quitDailog.SetActive (true);
 				MainMenuDailog.SetActive (false);
+				GameModeDialog.SetActive (false);
 				levelDailog.SetActive (false);
 				HardlevelDialog.SetActive (false);
 				mainmenuObjects.SetActive (false);
@@ -272,7 +273,7 @@ public class mainmenu : MonoBehaviour
 				MainMenuDailog.SetActive (true);
 				quitDailog.SetActive (false);
 				mainmenuObjects.SetActive (true);
-				// Also hides the mode dialog, since quit does not hide it.
+				// Also hides the mode dialog, so no always returns to the main menu.
 				GameModeDialog.SetActive (false);
 				quitShow = false;
 		
@@ -327,8 +328,10 @@ public class mainmenu : MonoBehaviour
 		public void close ()
 		{
 				AudioSource.PlayClipAtPoint (btnPressSound, transform.position);
-				// The help page resets to 0, but screens left active are not switched here.
+				// The help page resets to 0, showing the first screen the next time help opens.
+				helpScr [helpScreenCounter].SetActive (false);
 				helpScreenCounter = 0;
+				helpScr [0].SetActive (true);
 				levelDailog.SetActive (false);
 				HardlevelDialog.SetActive (false);
 				helpDailogs.SetActive (false);

@@ -85,6 +85,26 @@ public class LevelTests : GameTest {
 		Assert.Equal(1, GridCreator.NumOfWkeyPortAct);
 		Assert.False(GridCreator.hiddenFinishPortal.activeSelf);
 		Assert.Equal("woodKey", GridCreator.objarray[3][2].tag);
+
+		// The last key uncovered again before the portal has opened.
+		Play(3);
+		Run("key DownArrow", "key UpArrow", "key RightArrow", "key DownArrow", "key DownArrow", "wait 1");
+		Assert.False(GridCreator.hiddenFinishGoal.activeSelf);
+		Assert.False(GridCreator.hiddenFinishPortal.activeSelf);
+	}
+
+	[Fact]
+	public void ABoxPushedFromOneKeyOntoAnotherPutsTheFirstKeyBack () {
+		string[] pushes = {"key RightArrow", "key DownArrow", "key RightArrow", "key DownArrow", "key LeftArrow", "key UpArrow"};
+		Play(3);
+		Assert.Contains("#BO........#\n#BK........#\n", Run(pushes));
+		Assert.Equal(1, GridCreator.NumOfWkeyPortAct);
+
+		// The same push onto an ice key.
+		Play(3);
+		GridCreator.objarray[3][1].tag = "iceKey";
+		Run(pushes);
+		Assert.Equal("woodKey", GridCreator.objarray[3][2].tag);
 	}
 
 	[Fact]

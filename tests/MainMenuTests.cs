@@ -46,6 +46,8 @@ public class MainMenuTests : GameTest {
 		Assert.Contains("helpDailogs: help9 [bwdHelp]", Run("click fwdHelp"));
 		Assert.Contains("helpDailogs: help8 [bwdHelp]", Run("click bwdHelp"));
 		Assert.Contains("MainMenuDailog: [play]", Run("click close"));
+		Assert.Contains("helpDailogs: help1 [bwdHelp]", Run("click help"));
+		Assert.Contains("helpDailogs: help2 [bwdHelp]", Run("click fwdHelp"));
 	}
 
 	[Fact]
