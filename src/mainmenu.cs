@@ -51,15 +51,15 @@ public class mainmenu : MonoBehaviour
 		{
 				HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
 
-				int c = PlayerPrefs.GetInt ("levelsCleared", 0);
-				int d = PlayerPrefs.GetInt ("hardlevelsCleared", 0);
+				int levelsCleared = PlayerPrefs.GetInt ("levelsCleared", 0);
+				int hardLevelsCleared = PlayerPrefs.GetInt ("hardlevelsCleared", 0);
 
 				print ("lvlScrCounter" + lvlScrCounter);
 		
-				// Levels from index c upward are shown locked; unlock button i+1 is hidden with
-				// lock i, so unlockLevels must hold one more entry than lockLevels. With c = 3,
-				// unlock 4 and lock 3 onward are switched.
-				for (int i = c; i < lockLevels.Length; i++) {
+				// Levels from index levelsCleared upward are shown locked; unlock button i+1 is
+				// hidden with lock i, so unlockLevels must hold one more entry than lockLevels.
+				// With levelsCleared = 3, unlock 4 and lock 3 onward are switched.
+				for (int i = levelsCleared; i < lockLevels.Length; i++) {
 
 						unlockLevels [i + 1].SetActive (false);
 						lockLevels [i].SetActive (true);
@@ -100,7 +100,7 @@ public class mainmenu : MonoBehaviour
 
 				// Same rule as the easy list: hardunlockLevels needs one more entry than
 				// hardlockLevels.
-				for (int i = d; i < hardlockLevels.Length; i++) {
+				for (int i = hardLevelsCleared; i < hardlockLevels.Length; i++) {
 			
 						hardunlockLevels [i + 1].SetActive (false);
 						hardlockLevels [i].SetActive (true);
