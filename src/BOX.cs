@@ -29,7 +29,7 @@ public class BOX : MonoBehaviour {
     /// True while this box sits on a wood key tile. Leaving puts woodKeyObject back into the
     /// vacated cell.
     /// </summary>
-    private bool checkWoodKey=false;
+    private bool onWoodKey=false;
 
     public AudioClip blastSound;
 
@@ -57,9 +57,9 @@ public class BOX : MonoBehaviour {
     public static bool finishPortalActive;
 
     /// <summary>
-    /// Same as checkWoodKey, for ice key tiles, restoring iceKeyObj.
+    /// Same as onWoodKey, for ice key tiles, restoring iceKeyObj.
     /// </summary>
-    bool OnIceKey = false;
+    bool onIceKey = false;
 
 
 
@@ -116,7 +116,7 @@ public class BOX : MonoBehaviour {
 
         if (objatpos.tag == "empty" || objatpos.tag == "water" || objatpos.tag == "woodKey"||objatpos.tag== "iceKey")
         {
-            print(checkWoodKey);
+            print(onWoodKey);
             print(objatpos);
             // Each direction swaps the box into the target cell and puts temp into the cell it
             // leaves. temp defaults to the target's old object; the key checks below replace it.
@@ -126,27 +126,27 @@ public class BOX : MonoBehaviour {
 
                 // Leaving a wood key closes the portal at once and lowers the covered-key count by
                 // one, e.g. 3 of 3 becomes 2 of 3.
-                if (checkWoodKey)
+                if (onWoodKey)
                 {
                     GridCreator.hiddenFinishPortal.SetActive(false);
                     GridCreator.hiddenFinishGoal.SetActive(false);
-                    checkWoodKey = false;
+                    onWoodKey = false;
                     temp = woodKeyObject;
                     finishPortalActive = false;
                     GridCreator.NumOfWkeyPortAct--;
                 }
 
-                if (OnIceKey)
+                if (onIceKey)
                 {
                     temp = iceKeyObj;
-                    OnIceKey = false;
+                    onIceKey = false;
                 }
 
                 // Entering a key puts stoneObject into the vacated cell in place of the key, unless
-                // the box left a key there. OnIceKey then makes the next push restore iceKeyObj.
+                // the box left a key there. onIceKey then makes the next push restore iceKeyObj.
                 if (objatpos.tag == "iceKey")
                 {
-                    OnIceKey = true;
+                    onIceKey = true;
                     if (temp == objatpos)
                         temp = stoneObject;
                 }
@@ -168,7 +168,7 @@ public class BOX : MonoBehaviour {
                     {
                     GridCreator.NumOfWkeyPortAct++;
 
-                        checkWoodKey = !checkWoodKey;
+                        onWoodKey = !onWoodKey;
 
                         print("active wkey ports :" + GridCreator.NumOfWkeyPortAct);
                         print("total wkey ports :" + GridCreator.TotalNumOfWkeyPort);
@@ -206,25 +206,25 @@ public class BOX : MonoBehaviour {
                 GameObject temp = GridCreator.objarray[(int)indexat.x][(int)indexat.y - 1];
 
 
-                if (checkWoodKey)
+                if (onWoodKey)
                 {
                     GridCreator.hiddenFinishPortal.SetActive(false);
                     GridCreator.hiddenFinishGoal.SetActive(false);
                     temp = woodKeyObject;
-                    checkWoodKey = false;
+                    onWoodKey = false;
                     finishPortalActive = false;
                     GridCreator.NumOfWkeyPortAct--;
                 }
 
-                if (OnIceKey)
+                if (onIceKey)
                 {
                     temp = iceKeyObj;
-                    OnIceKey = false;
+                    onIceKey = false;
                 }
 
                 if (objatpos.tag == "iceKey")
                 {
-                    OnIceKey = true;
+                    onIceKey = true;
                     if (temp == objatpos)
                         temp = stoneObject;
                 }
@@ -243,7 +243,7 @@ public class BOX : MonoBehaviour {
                     {
                         GridCreator.NumOfWkeyPortAct++;
 
-                        checkWoodKey = !checkWoodKey;
+                        onWoodKey = !onWoodKey;
 
                         print("active wkey ports :" + GridCreator.NumOfWkeyPortAct);
                         print("total wkey ports :" + GridCreator.TotalNumOfWkeyPort);
@@ -279,26 +279,26 @@ public class BOX : MonoBehaviour {
                 print("obj name in up:"+objatpos.name);
                 GameObject temp= GridCreator.objarray[(int)indexat.x - 1][(int)indexat.y];
 
-                if (checkWoodKey)
+                if (onWoodKey)
                 {
                     GridCreator.hiddenFinishPortal.SetActive(false);
                     GridCreator.hiddenFinishGoal.SetActive(false);
                     temp = woodKeyObject;
-                    checkWoodKey = false;
+                    onWoodKey = false;
                     finishPortalActive = false;
 
                     GridCreator.NumOfWkeyPortAct--;
                 }
 
-                if (OnIceKey)
+                if (onIceKey)
                 {
                     temp = iceKeyObj;
-                    OnIceKey = false;
+                    onIceKey = false;
                 }
 
                 if (objatpos.tag == "iceKey")
                 {
-                    OnIceKey = true;
+                    onIceKey = true;
                     if (temp == objatpos)
                         temp = stoneObject;
                 }
@@ -318,9 +318,9 @@ public class BOX : MonoBehaviour {
 
                     GridCreator.NumOfWkeyPortAct++;
 
-                    if (checkWoodKey)
+                    if (onWoodKey)
                     {
-                        print("current woodkey:" + checkWoodKey);
+                        print("current woodkey:" + onWoodKey);
                         temp = woodKeyObject;
                     }
                     else if (temp == objatpos)
@@ -329,7 +329,7 @@ public class BOX : MonoBehaviour {
                     }
 
 
-                    checkWoodKey = !checkWoodKey;
+                    onWoodKey = !onWoodKey;
 
                     print("active wkey ports :" + GridCreator.NumOfWkeyPortAct);
                     print("total wkey ports :" + GridCreator.TotalNumOfWkeyPort);
@@ -356,26 +356,26 @@ public class BOX : MonoBehaviour {
 				if(dir == "D"){
                     GameObject temp = GridCreator.objarray[(int)indexat.x + 1][(int)indexat.y];
 
-                if (checkWoodKey)
+                if (onWoodKey)
                 {
                     GridCreator.hiddenFinishPortal.SetActive(false);
                     GridCreator.hiddenFinishGoal.SetActive(false);
-                    checkWoodKey = false;
+                    onWoodKey = false;
                     temp = woodKeyObject;
                     finishPortalActive = false;
 
                     GridCreator.NumOfWkeyPortAct--;
                 }
 
-                if (OnIceKey)
+                if (onIceKey)
                 {
                     temp = iceKeyObj;
-                    OnIceKey = false;
+                    onIceKey = false;
                 }
 
                 if (objatpos.tag == "iceKey")
                 {
-                    OnIceKey = true;
+                    onIceKey = true;
                     if (temp == objatpos)
                         temp = stoneObject;
                 }
@@ -394,7 +394,7 @@ public class BOX : MonoBehaviour {
                     print("active wkey ports :" + GridCreator.NumOfWkeyPortAct);
                         print("total wkey ports :" + GridCreator.TotalNumOfWkeyPort);
 
-                    checkWoodKey = !checkWoodKey;
+                    onWoodKey = !onWoodKey;
 
                         if (temp == objatpos)
                             temp = stoneObject;

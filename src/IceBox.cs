@@ -24,7 +24,7 @@ public class IceBox : MonoBehaviour {
 	/// </summary>
 	public static bool finishPortalActive;
 
-	bool OnIceKey = false;
+	bool onIceKey = false;
 
 	/// <summary>
 	/// Pushes the box one cell in dir ("R", "L", "U" or "D") and returns whether it moved. Like BOX,
@@ -54,15 +54,15 @@ public class IceBox : MonoBehaviour {
 
 		GameObject temp = objatpos;
 
-		if (OnIceKey) {
+		if (onIceKey) {
 			temp = iceKeyObj;
-			OnIceKey = false;
+			onIceKey = false;
 			finishPortalActive = false;
 		}
 
 		if (objatpos.tag == "iceKey") {
 			temp = stoneObject;
-			OnIceKey = true;
+			onIceKey = true;
 			finishPortalActive = true;
 		}
 
