@@ -118,11 +118,12 @@ public class BOX : MonoBehaviour {
         {
             print(onWoodKey);
             print(objatpos);
-            // Each direction swaps the box into the target cell and puts temp into the cell it
-            // leaves. temp defaults to the target's old object; the key checks below replace it.
+            // Each direction swaps the box into the target cell and puts leftBehind into the cell
+            // it leaves. leftBehind defaults to the target's old object; the key checks below
+            // replace it.
             if (dir == "R")
                 {
-                GameObject temp = GridCreator.objarray[(int)indexat.x][(int)indexat.y + 1];
+                GameObject leftBehind = GridCreator.objarray[(int)indexat.x][(int)indexat.y + 1];
 
                 // Leaving a wood key closes the portal at once and lowers the covered-key count by
                 // one, e.g. 3 of 3 becomes 2 of 3.
@@ -131,14 +132,14 @@ public class BOX : MonoBehaviour {
                     GridCreator.hiddenFinishPortal.SetActive(false);
                     GridCreator.hiddenFinishGoal.SetActive(false);
                     onWoodKey = false;
-                    temp = woodKeyObject;
+                    leftBehind = woodKeyObject;
                     finishPortalActive = false;
                     GridCreator.NumOfWkeyPortAct--;
                 }
 
                 if (onIceKey)
                 {
-                    temp = iceKeyObj;
+                    leftBehind = iceKeyObj;
                     onIceKey = false;
                 }
 
@@ -147,8 +148,8 @@ public class BOX : MonoBehaviour {
                 if (objatpos.tag == "iceKey")
                 {
                     onIceKey = true;
-                    if (temp == objatpos)
-                        temp = stoneObject;
+                    if (leftBehind == objatpos)
+                        leftBehind = stoneObject;
                 }
 
                 AudioSource.PlayClipAtPoint(boxmoveSound,transform.position);
@@ -173,8 +174,8 @@ public class BOX : MonoBehaviour {
                         print("active wkey ports :" + GridCreator.NumOfWkeyPortAct);
                         print("total wkey ports :" + GridCreator.TotalNumOfWkeyPort);
 
-                        if (temp == objatpos)
-                            temp = stoneObject;
+                        if (leftBehind == objatpos)
+                            leftBehind = stoneObject;
 
 
 
@@ -186,11 +187,11 @@ public class BOX : MonoBehaviour {
                 }
                 
 
-                // The target cell takes the box before the vacated cell takes temp. Both are
+                // The target cell takes the box before the vacated cell takes leftBehind. Both are
                 // indexed from the old indexat, so it must be advanced only afterwards.
                 GridCreator.objarray [(int)indexat.x] [(int)indexat.y + 1] = GridCreator.objarray [(int)indexat.x] [(int)indexat.y];
-					GridCreator.objarray [(int)indexat.x] [(int)indexat.y] = temp;
-                    print("pos :(" + indexat.x+ "," + indexat.y+ "):" + temp);
+					GridCreator.objarray [(int)indexat.x] [(int)indexat.y] = leftBehind;
+                    print("pos :(" + indexat.x+ "," + indexat.y+ "):" + leftBehind);
 
              
                 indexat = new Vector2(indexat.x, indexat.y + 1);
@@ -203,14 +204,14 @@ public class BOX : MonoBehaviour {
 				
 				// Same steps as "R", one column to the left.
 				if(dir == "L"){
-                GameObject temp = GridCreator.objarray[(int)indexat.x][(int)indexat.y - 1];
+                GameObject leftBehind = GridCreator.objarray[(int)indexat.x][(int)indexat.y - 1];
 
 
                 if (onWoodKey)
                 {
                     GridCreator.hiddenFinishPortal.SetActive(false);
                     GridCreator.hiddenFinishGoal.SetActive(false);
-                    temp = woodKeyObject;
+                    leftBehind = woodKeyObject;
                     onWoodKey = false;
                     finishPortalActive = false;
                     GridCreator.NumOfWkeyPortAct--;
@@ -218,15 +219,15 @@ public class BOX : MonoBehaviour {
 
                 if (onIceKey)
                 {
-                    temp = iceKeyObj;
+                    leftBehind = iceKeyObj;
                     onIceKey = false;
                 }
 
                 if (objatpos.tag == "iceKey")
                 {
                     onIceKey = true;
-                    if (temp == objatpos)
-                        temp = stoneObject;
+                    if (leftBehind == objatpos)
+                        leftBehind = stoneObject;
                 }
 
                 AudioSource.PlayClipAtPoint(boxmoveSound, transform.position);
@@ -248,8 +249,8 @@ public class BOX : MonoBehaviour {
                         print("active wkey ports :" + GridCreator.NumOfWkeyPortAct);
                         print("total wkey ports :" + GridCreator.TotalNumOfWkeyPort);
 
-                        if (temp == objatpos)
-                            temp = stoneObject;
+                        if (leftBehind == objatpos)
+                            leftBehind = stoneObject;
 
 
                         if (GridCreator.NumOfWkeyPortAct == GridCreator.TotalNumOfWkeyPort)
@@ -263,9 +264,9 @@ public class BOX : MonoBehaviour {
 
 
                 GridCreator.objarray [(int)indexat.x] [(int)indexat.y - 1] = GridCreator.objarray [(int)indexat.x] [(int)indexat.y];
-					GridCreator.objarray [(int)indexat.x] [(int)indexat.y] = temp;
+					GridCreator.objarray [(int)indexat.x] [(int)indexat.y] = leftBehind;
 
-                print("pos :(" + indexat.x+ "," + indexat.y+ "):" + temp);
+                print("pos :(" + indexat.x+ "," + indexat.y+ "):" + leftBehind);
 
                 indexat = new Vector2(indexat.x, indexat.y - 1);
 					position = new Vector2(position.x - 1, position.y);
@@ -277,13 +278,13 @@ public class BOX : MonoBehaviour {
 				if(dir == "U"){
 
                 print("obj name in up:"+objatpos.name);
-                GameObject temp= GridCreator.objarray[(int)indexat.x - 1][(int)indexat.y];
+                GameObject leftBehind= GridCreator.objarray[(int)indexat.x - 1][(int)indexat.y];
 
                 if (onWoodKey)
                 {
                     GridCreator.hiddenFinishPortal.SetActive(false);
                     GridCreator.hiddenFinishGoal.SetActive(false);
-                    temp = woodKeyObject;
+                    leftBehind = woodKeyObject;
                     onWoodKey = false;
                     finishPortalActive = false;
 
@@ -292,15 +293,15 @@ public class BOX : MonoBehaviour {
 
                 if (onIceKey)
                 {
-                    temp = iceKeyObj;
+                    leftBehind = iceKeyObj;
                     onIceKey = false;
                 }
 
                 if (objatpos.tag == "iceKey")
                 {
                     onIceKey = true;
-                    if (temp == objatpos)
-                        temp = stoneObject;
+                    if (leftBehind == objatpos)
+                        leftBehind = stoneObject;
                 }
 
                 AudioSource.PlayClipAtPoint(boxmoveSound, transform.position);
@@ -321,11 +322,11 @@ public class BOX : MonoBehaviour {
                     if (onWoodKey)
                     {
                         print("current woodkey:" + onWoodKey);
-                        temp = woodKeyObject;
+                        leftBehind = woodKeyObject;
                     }
-                    else if (temp == objatpos)
+                    else if (leftBehind == objatpos)
                     {
-                        temp = stoneObject;
+                        leftBehind = stoneObject;
                     }
 
 
@@ -344,8 +345,8 @@ public class BOX : MonoBehaviour {
 
 
                 GridCreator.objarray [(int)indexat.x-1] [(int)indexat.y] = GridCreator.objarray [(int)indexat.x] [(int)indexat.y];
-					GridCreator.objarray [(int)indexat.x] [(int)indexat.y] = temp;
-                print("pos :(" + indexat.x+ "," + indexat.y+ "):" + temp);
+					GridCreator.objarray [(int)indexat.x] [(int)indexat.y] = leftBehind;
+                print("pos :(" + indexat.x+ "," + indexat.y+ "):" + leftBehind);
                 indexat = new Vector2(indexat.x - 1, indexat.y);
 					position = new Vector2(position.x, position.y + 1);
 					result = true;
@@ -354,14 +355,14 @@ public class BOX : MonoBehaviour {
 				
 				// Same steps, one row down.
 				if(dir == "D"){
-                    GameObject temp = GridCreator.objarray[(int)indexat.x + 1][(int)indexat.y];
+                    GameObject leftBehind = GridCreator.objarray[(int)indexat.x + 1][(int)indexat.y];
 
                 if (onWoodKey)
                 {
                     GridCreator.hiddenFinishPortal.SetActive(false);
                     GridCreator.hiddenFinishGoal.SetActive(false);
                     onWoodKey = false;
-                    temp = woodKeyObject;
+                    leftBehind = woodKeyObject;
                     finishPortalActive = false;
 
                     GridCreator.NumOfWkeyPortAct--;
@@ -369,15 +370,15 @@ public class BOX : MonoBehaviour {
 
                 if (onIceKey)
                 {
-                    temp = iceKeyObj;
+                    leftBehind = iceKeyObj;
                     onIceKey = false;
                 }
 
                 if (objatpos.tag == "iceKey")
                 {
                     onIceKey = true;
-                    if (temp == objatpos)
-                        temp = stoneObject;
+                    if (leftBehind == objatpos)
+                        leftBehind = stoneObject;
                 }
 
                 AudioSource.PlayClipAtPoint(boxmoveSound, transform.position);
@@ -396,8 +397,8 @@ public class BOX : MonoBehaviour {
 
                     onWoodKey = !onWoodKey;
 
-                        if (temp == objatpos)
-                            temp = stoneObject;
+                        if (leftBehind == objatpos)
+                            leftBehind = stoneObject;
 
 
                         if (GridCreator.NumOfWkeyPortAct == GridCreator.TotalNumOfWkeyPort)
@@ -410,9 +411,9 @@ public class BOX : MonoBehaviour {
 
 
                 GridCreator.objarray [(int)indexat.x + 1] [(int)indexat.y] = GridCreator.objarray [(int)indexat.x] [(int)indexat.y];
-					GridCreator.objarray [(int)indexat.x] [(int)indexat.y] = temp;
+					GridCreator.objarray [(int)indexat.x] [(int)indexat.y] = leftBehind;
 
-                print("pos :(" + indexat.x + "," + indexat.y + "):" + temp);
+                print("pos :(" + indexat.x + "," + indexat.y + "):" + leftBehind);
                 indexat = new Vector2(indexat.x + 1, indexat.y);
 					position = new Vector2(position.x, position.y - 1);
 					result = true;

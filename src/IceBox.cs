@@ -52,22 +52,22 @@ public class IceBox : MonoBehaviour {
 			return false;
 		}
 
-		GameObject temp = objatpos;
+		GameObject leftBehind = objatpos;
 
 		if (onIceKey) {
-			temp = iceKeyObj;
+			leftBehind = iceKeyObj;
 			onIceKey = false;
 			finishPortalActive = false;
 		}
 
 		if (objatpos.tag == "iceKey") {
-			temp = stoneObject;
+			leftBehind = stoneObject;
 			onIceKey = true;
 			finishPortalActive = true;
 		}
 
 		GridCreator.objarray [nextrow] [nextcol] = GridCreator.objarray [row] [col];
-		GridCreator.objarray [row] [col] = temp;
+		GridCreator.objarray [row] [col] = leftBehind;
 
 		indexat = new Vector2(nextrow, nextcol);
 		position = new Vector2(position.x + nextcol - col, position.y + row - nextrow);
