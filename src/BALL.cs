@@ -339,8 +339,7 @@ public class BALL : MonoBehaviour {
 
         spriterender.sprite = drowningsprite;
 
-        Vector3 scale = this.gameObject.transform.localScale;
-        if (scale.x > 0)
+        if (this.gameObject.transform.localScale.x > 0)
         {
             if (this.gameObject.transform.localScale.y > 0)
             {

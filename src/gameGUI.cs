@@ -70,7 +70,7 @@ public class gameGUI : MonoBehaviour {
 
 
 		menu = MenuOptions.hud;
-		levelCounter.text = string.Empty+mainmenu.lvlSelected;
+		levelCounter.text = mainmenu.lvlSelected.ToString ();
 		if (AudioListener.pause) {
 			soundOffBtn.SetActive(true);
 			soundOnBtn.SetActive(false);
